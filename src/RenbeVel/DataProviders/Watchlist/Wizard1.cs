@@ -339,7 +339,7 @@ namespace RenbeVel.DataProviders.Watchlist
         }
 
         static XmlDocument doc = new XmlDocument();
-        static XmlElement element;
+        static XmlElement element = doc.CreateElement("sym");
         public static string EscapeXml(string s)
         {
             element.InnerText = s;
