@@ -192,8 +192,6 @@ namespace RenbeVel.DataProviders.Watchlist
         public Wizard1()
         {
             InitializeComponent();
-            if (element == null)
-                element = doc.CreateElement("sym");
         }
 
         public void LoadDataSets(IDataHost dh)
