@@ -114,7 +114,7 @@ namespace RenbeVel.DataProviders.Watchlist
 						SymInfo s = null;
 						if (cachedData.ContainsKey(symbol)) 
 						{
-							s = cachedData[symbol]				;
+							s = cachedData[symbol];
 							// We have cached data, now check that the dates
 							// and bar count match.
 							if (s.StartDate == startDate && s.EndDate == endDate && s.MaxBars == maxBars)
