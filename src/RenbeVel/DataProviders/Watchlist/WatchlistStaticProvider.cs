@@ -14,7 +14,7 @@ namespace RenbeVel.DataProviders.Watchlist
         private static SortedList<string, SymInfo> cachedData; 
 
         private IDataHost dh;
-        private Wizard1 w;
+        private Wizard1 wizard;
         private bool useCache;
 
         public override IList<DataBehaviorUserControl> ExtendedBehaviors
@@ -46,9 +46,9 @@ namespace RenbeVel.DataProviders.Watchlist
 		{
 			DataSource ds = new DataSource(this);
 
-			ds.Scale = w.smallestScale;
-			ds.BarInterval = w.BarInterval;
-			ds.DSString = w.GetSymbols();
+			ds.Scale = wizard.smallestScale;
+			ds.BarInterval = wizard.BarInterval;
+			ds.DSString = wizard.GetSymbols();
 
 			return ds;
 		}
@@ -156,16 +156,16 @@ namespace RenbeVel.DataProviders.Watchlist
 
 		public override UserControl WizardFirstPage()
 		{
-			w = new Wizard1();
+			wizard = new Wizard1();
 
-			w.LoadDataSets(dh);
-			return w;
+			wizard.LoadDataSets(dh);
+			return wizard;
 		}
 
 
 		public override UserControl WizardNextPage(UserControl currentPage)
 		{
-			List<string> invalidSyms = w.InvalidSymbols();
+			List<string> invalidSyms = wizard.InvalidSymbols();
 
 			if (invalidSyms.Count > 0)
 			{
