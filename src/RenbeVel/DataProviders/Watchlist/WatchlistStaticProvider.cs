@@ -175,7 +175,7 @@ namespace RenbeVel.DataProviders.Watchlist
 					sb.AppendLine(sym);
 				sb.Append(StringCodec.DecodeString(""));
 
-				throw new WealthLab.WizardValidationException(sb.ToString());
+				throw new WizardValidationException(sb.ToString());
 			}
 
 			return null;
