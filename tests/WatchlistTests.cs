@@ -137,6 +137,10 @@ namespace Tests
             DataSource uncached = AddWatchlist(false, "AAA", "Daily");
             first = provider.RequestData(uncached, "AAA", start, DateTime.MaxValue, 0, false);
             Assert.NotSame(first, provider.RequestData(uncached, "AAA", start, DateTime.MaxValue, 0, false));
+
+            // The same symbol from another data set is not the cached one.
+            provider.RequestData(AddWatchlist(true, "BBB", "Minute"), "BBB", start, DateTime.MaxValue, 0, false);
+            Assert.Equal(BarScale.Daily, provider.RequestData(AddWatchlist(true, "BBB", "Daily"), "BBB", start, DateTime.MaxValue, 0, false).Scale);
         }
 
         [Fact]

@@ -81,8 +81,8 @@ namespace RenbeVel.DataProviders.Watchlist
 
 
 		// RequestData does simple caching.
-		// If we have pulled the symbol in before with the
-		// same dates and bar count, return the cached data instead.
+		// If we have pulled the symbol in before from the same data set
+		// with the same dates and bar count, return the cached data instead.
 		public override Bars RequestData(DataSource ds, string symbol, DateTime startDate, DateTime endDate, int maxBars, bool includePartialBar)
 		{
 			WatchlistDataSet.DATASETDataTable t = WatchlistDataSet.StringToTable(ds.DSString);
@@ -110,11 +110,12 @@ namespace RenbeVel.DataProviders.Watchlist
 						// Okay, we want to use the cache.
 
 						// Start shopping ...
-						//   Do we have data cached for the symbol?
+						//   Do we have data cached for the symbol from its data set?
+						string key = sourceDSName + "\n" + symbol;
 						SymInfo s = null;
-						if (cachedData.ContainsKey(symbol)) 
+						if (cachedData.ContainsKey(key)) 
 						{
-							s = cachedData[symbol];
+							s = cachedData[key];
 							// We have cached data, now check that the dates
 							// and bar count match.
 							if (s.StartDate == startDate && s.EndDate == endDate && s.MaxBars == maxBars)
@@ -126,7 +127,7 @@ namespace RenbeVel.DataProviders.Watchlist
 							else
 							{
 								// Nope, it does not match
-								cachedData.Remove(symbol);
+								cachedData.Remove(key);
 							}
 
 						}
@@ -138,7 +139,7 @@ namespace RenbeVel.DataProviders.Watchlist
                         inf.EndDate = endDate;
 						inf.MaxBars = maxBars;
 						inf.theData = dh.DataSources[i].Provider.RequestData(dh.DataSources[i], symbol, startDate, endDate, maxBars, includePartialBar);
-						cachedData.Add(symbol, inf);
+						cachedData.Add(key, inf);
 
 						// All done
 						return inf.theData;
