@@ -182,18 +182,21 @@ namespace Tests
         public void EditorSavesChosenWatchlist()
         {
             DataSource ds = AddWatchlist(false, "AAA", "Daily", "BBB", "Daily");
-            Control editor = provider.ExtendedBehaviors[0];
+            host.AddDataSet(host.DataSources[0].Provider, "Tick", "CSV", host.DataSources[0].DSString, BarScale.Tick, 1);
+            Watchlists editor = (Watchlists)provider.ExtendedBehaviors[0];
             ListBox selected = Find<ListBox>(editor, "lstSelected");
             Assert.Equal("List", Find<ComboBox>(editor, "cboWatchlist").Text);
             Assert.Equal(2, selected.Items.Count);
 
+            Pick(editor, 3, 2);
             Pick(editor, 1, 1);
+            Assert.Equal(BarScale.Tick, editor.smallestScale);
             selected.SetSelected(0, true);
             Find<Button>(editor, "btnDeSelect").PerformClick();
             Find<CheckBox>(editor, "chkCache").Checked = true;
             Assert.Single(ClickClosingDialogs(editor, "btnSave"));
 
-            Assert.Equal(new string[] { "BBB", "DDD" }, ds.Symbols);
+            Assert.Equal(new string[] { "BBB", "CCC", "DDD" }, ds.Symbols);
             WatchlistDataSet.DATASETDataTable t = WatchlistDataSet.StringToTable(ds.DSString);
             Assert.Equal("Minute", t.FindBySYMBOL("DDD").SOURCE);
             Assert.True(t.CACHEDATA);

@@ -180,11 +180,11 @@ namespace RenbeVel.DataProviders.Watchlist
         {
             switch (b)
             {
-                case BarScale.Minute:
+                case BarScale.Tick:
                     return 0;
                 case BarScale.Second:
                     return 1;
-                case BarScale.Tick:
+                case BarScale.Minute:
                     return 2;
                 case BarScale.Daily:
                     return 3;
