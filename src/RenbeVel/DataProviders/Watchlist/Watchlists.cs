@@ -261,8 +261,9 @@ namespace RenbeVel.DataProviders.Watchlist
                         dsm.ModifyDataSourceSymbols(dsrc, symbols);
 
                         MessageBox.Show(this, @"Watchlist saved successfully!");
-                        break;
+                        return;
                     }
+                MessageBox.Show(this, @"Can't find watchlist " + cboWatchlist.Text + @"!");
             }
             catch (Exception ex)
             {
